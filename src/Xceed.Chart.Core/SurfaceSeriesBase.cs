@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.GraphicsGL;
 using Xceed.Chart.Standard;
@@ -517,7 +518,7 @@ namespace Xceed.Chart.Core
 
     internal override bool CanRender()
     {
-      if( m_ChartControl.m_Settings.RenderDevice == GraphicsDevicePolicy.Graphics2D )
+      if( m_ChartControl.m_Settings.RenderDevice == RenderDevice.GDIPlus )
         return false;
 
       return base.CanRender();

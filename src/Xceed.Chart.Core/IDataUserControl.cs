@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace Xceed.Chart.Core
+{
+	internal interface IDataUserControl
+	{
+		UserControl GetUserControl(DataSeriesGrid grid);
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+using System.ComponentModel;
+
+namespace Xceed.Chart.Core
+{
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public struct WallLine
+	{
+		public		bool		bMustRender;
+	}
+}
