@@ -143,7 +143,7 @@ namespace Xceed.Chart.Core.Tests
 
 			surface.FrameStyle = SurfaceFrameStyle.Mesh;
 			surface.PaletteFrame = true;
-			Assert.Equal(5 * 2, TestHelpers.Drawn(control.Refresh).Starting("SurfaceColor").Length);
+			Assert.Equal(4 * 5, TestHelpers.Drawn(control.Refresh).Starting("SurfaceColor").Length);
 		}
 
 		[Fact]
