@@ -161,7 +161,7 @@ namespace Xceed.Chart.Core.Tests
 			Assert.Contains("SurfaceColor 255,0,0,128", lines);
 
 			control.Settings.RenderDevice = RenderDevice.GDIPlus;
-			Assert.Empty(TestHelpers.Drawn(control.Refresh).Where(l => l.StartsWith("Surface")));
+			Assert.DoesNotContain(TestHelpers.Drawn(control.Refresh), l => l.StartsWith("Surface"));
 		}
 
 		[Fact]

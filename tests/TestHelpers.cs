@@ -41,7 +41,7 @@ namespace Xceed.Chart.Core.Tests
 			EventHandler handler = null;
 			handler = delegate
 			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+				T form = Application.OpenForms.OfType<T>().LastOrDefault();
 				if (form == null)
 					return;
 				Application.Idle -= handler;
