@@ -37,6 +37,16 @@ namespace Xceed.Chart.Core.Tests
 			Assert.Equal("Bar center=(0,23.5,27) size=(0,53,54) fill=White border=1/DarkGray", lines[0]);
 			Assert.Equal("Bar center=(51.5,23.5,27) size=(3,53,54) fill=White border=1/DarkGray", lines[2]);
 			Assert.Equal(53, chart.m_fOuterEndX);
+
+			// with a texture current, each wall sets the texture planes of its own face
+			((SceneGL)control.m_ChartControlScene).CurrentTexture = new GLTexture();
+			Assert.Equal(new[]
+			{
+				"TexturePlanes (0,-3,0) (0,50,0) (0,-3,54)",
+				"TexturePlanes (0,-3,0) (0,50,0) (53,-3,0)",
+				"TexturePlanes (0,-3,0) (0,50,0) (0,-3,54)",
+				"TexturePlanes (0,0,0) (0,0,54) (53,0,0)",
+			}, TestHelpers.Drawn(control.Refresh).Starting("TexturePlanes "));
 		}
 
 		[Fact]

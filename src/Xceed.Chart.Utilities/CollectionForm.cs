@@ -20,6 +20,8 @@ namespace Xceed.Chart.Utilities
 		internal ToolStripButton		m_DeleteButton = new ToolStripButton("Delete");
 		internal Button					m_OkButton = new Button();
 		internal Button					m_CancelButton = new Button();
+		private ImageList				m_ImageList = new ImageList();
+		private Bitmap					m_BlankImage = new Bitmap(16, 16);
 
 		public CollectionForm(string sTitle, bool bTopLevel)
 		{
@@ -49,6 +51,16 @@ namespace Xceed.Chart.Utilities
 			return null;
 		}
 
+		protected override void Dispose(bool bDisposing)
+		{
+			base.Dispose(bDisposing);
+			if (bDisposing)
+			{
+				m_ImageList.Dispose();
+				m_BlankImage.Dispose();
+			}
+		}
+
 		protected override void OnLoad(EventArgs e)
 		{
 			m_CollectionOut = (TypedArrayList)CreateCollection();
@@ -56,15 +68,14 @@ namespace Xceed.Chart.Utilities
 			foreach (object item in m_CollectionIn)
 				m_CollectionOut.Add(item is ICloneable ? ((ICloneable)item).Clone() : item);
 
-			ImageList imageList = new ImageList();
 			for (int i = 0; i < 28; i++)
-				imageList.Images.Add(new Bitmap(16, 16));
+				m_ImageList.Images.Add(m_BlankImage);
 
 			m_ListView.Dock = DockStyle.Left;
 			m_ListView.View = View.List;
 			m_ListView.MultiSelect = false;
 			m_ListView.HideSelection = false;
-			m_ListView.SmallImageList = imageList;
+			m_ListView.SmallImageList = m_ImageList;
 			m_ListView.SelectedIndexChanged += new EventHandler(OnSelectedIndexChanged);
 			m_PropertyGrid.Dock = DockStyle.Fill;
 

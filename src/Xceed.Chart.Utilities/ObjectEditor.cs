@@ -43,7 +43,9 @@ namespace Xceed.Chart.Utilities
 			form.AcceptButton = okButton;
 			form.CancelButton = cancelButton;
 
-			if (form.ShowDialog() == DialogResult.OK)
+			DialogResult result = form.ShowDialog();
+			form.Dispose();
+			if (result == DialogResult.OK)
 				return copy;
 
 			return value;

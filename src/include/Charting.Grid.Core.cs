@@ -413,7 +413,8 @@ namespace Xceed.Chart.Core
 		{
 			ReflectorReplicator replicator = new ReflectorReplicator();
 			Markers clone = (Markers) replicator.Replicate( this );
-			clone.UpdateBackpointers( this.m_Parent );
+			if( this.m_Parent != null )
+				clone.UpdateBackpointers( this.m_Parent );
 			return clone;
 		}
 
@@ -765,6 +766,8 @@ namespace Xceed.Chart.Core
 		/// </summary>
 		public void ClearDataSourcesCollection()
 		{
+			foreach( ChartDataSource chartDataSource in m_DataSources )
+				chartDataSource.RowUpdated -= new EventHandler( m_DataSources_RowUpdated );
 			m_DataSources.Clear();
 		}
 

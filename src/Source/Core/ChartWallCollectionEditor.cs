@@ -19,8 +19,10 @@ namespace Xceed.Chart.Core
       ChartWallCollectionForm wallCollEditForm = new ChartWallCollectionForm( true );
       wallCollEditForm.m_CollectionIn = (ChartWallCollection) inObj;
 
-      // Show the form.
-      if( wallCollEditForm.ShowDialog() == System.Windows.Forms.DialogResult.Cancel )
+      // Show the form, then release it.
+      System.Windows.Forms.DialogResult result = wallCollEditForm.ShowDialog();
+      wallCollEditForm.Dispose();
+      if( result == System.Windows.Forms.DialogResult.Cancel )
       {
         // The form was cancelled, so we keep the original value.
         return inObj;

@@ -58,6 +58,7 @@ namespace Xceed.Chart.Core
       m_bEnableAntialiasing = info.GetBoolean( "eaa" );
       m_bCacheSelectionRendering = info.GetBoolean( "csr" );
       m_bRenderLargeBitmapsOnPortions = info.GetBoolean( "lbp" );
+      m_bTransparentBackground = info.GetBoolean( "tbg" );
     }
 
     // ***********************************************************************
@@ -125,6 +126,7 @@ namespace Xceed.Chart.Core
       info.AddValue( "eaa", m_bEnableAntialiasing );
       info.AddValue( "csr", m_bCacheSelectionRendering );
       info.AddValue( "lbp", m_bRenderLargeBitmapsOnPortions );
+      info.AddValue( "tbg", m_bTransparentBackground );
     }
 
     // ***********************************************************************

@@ -318,6 +318,8 @@ namespace Xceed.Chart.Core
 				Vector refP = new Vector( 0, m_Chart.m_fOuterBeginY, m_Chart.m_fOuterBeginZ );
 				Vector Tplane0EndP = new Vector( 0, m_Chart.m_fEndY , m_Chart.m_fOuterBeginZ );
 				Vector Tplane1EndP = new Vector( 0, m_Chart.m_fOuterBeginY, m_Chart.m_fOuterEndZ );
+
+				scene.CurrentTexture.SetTextureGenerationPlanes( ref refP, ref Tplane0EndP, ref Tplane1EndP );
 			}
 		}
 		#endregion
@@ -338,6 +340,8 @@ namespace Xceed.Chart.Core
 				Vector refP = new Vector( m_Chart.m_fOuterBeginX, 0, m_Chart.m_fOuterBeginZ );
 				Vector Tplane0EndP = new Vector( m_Chart.m_fOuterBeginX, 0, m_Chart.m_fOuterEndZ );
 				Vector Tplane1EndP = new Vector( m_Chart.m_fOuterEndX, 0, m_Chart.m_fOuterBeginZ );
+
+				scene.CurrentTexture.SetTextureGenerationPlanes( ref refP, ref Tplane0EndP, ref Tplane1EndP );
 			}
 		}
 		#endregion
