@@ -27,7 +27,7 @@ namespace PieChart
 			control.Refresh();
 
 			Console.WriteLine("== OpenGL ==");
-			control.Settings.RenderDevice = RenderDevice.OpenGL;   // the setter redraws the chart
+			control.Settings.RenderDevice = RenderDevice.OpenGL;
 
 			Console.WriteLine("== Legend ==");
 			foreach (LegendDataItem item in chart.Legend.Data.Items)

@@ -19,7 +19,7 @@ namespace Xceed.Chart.Core
       ChartWallCollectionForm wallCollEditForm = new ChartWallCollectionForm( true );
       wallCollEditForm.m_CollectionIn = (ChartWallCollection) inObj;
 
-      // Show the form, then release it.
+      // Show the form.
       System.Windows.Forms.DialogResult result = wallCollEditForm.ShowDialog();
       wallCollEditForm.Dispose();
       if( result == System.Windows.Forms.DialogResult.Cancel )
