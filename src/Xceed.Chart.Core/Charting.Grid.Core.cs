@@ -188,7 +188,7 @@ namespace Xceed.Chart.Core
 		public override object Clone()
 		{
 			TypedArrayList clone = new InteractivityOperationsCollection();
-			CloneContent( clone as TypedArrayList );
+			CloneContent( clone );
 			return clone;
 		}
 	}

@@ -102,7 +102,7 @@ namespace Xceed.Chart.Core
     public object Clone()
     {
       ReflectorReplicator replicator = new ReflectorReplicator();
-      return (Settings)replicator.Replicate( this );
+      return replicator.Replicate( this );
     }
 
     // ***********************************************************************
